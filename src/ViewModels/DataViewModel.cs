@@ -1916,7 +1916,7 @@ namespace 이미지무한생성기.ViewModels
 
 				ImageSaveList.Clear();
 
-				Thr_Worker = new Thread(new ThreadStart(() =>
+				Module_Main.Thr_Worker = Thr_Worker = new Thread(new ThreadStart(() =>
 				{
 					// One folder per run, named from the current local time down to the second.
 					string OS_SavePath = FoldName + "\\" + DateTime.Now.ToString("yyyy년MM월dd일 HH시mm분ss초작업");

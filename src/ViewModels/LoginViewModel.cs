@@ -199,8 +199,11 @@ namespace 이미지무한생성기.ViewModels
         {
             IsLoadVisible = true;
 
-            _mainWindowModel.HideGrid();
-            _mainWindowModel.VisibleIDX = 2;
+            Module_Main._MainWindow.Dispatcher.Invoke(new Action(() =>
+            {
+                _mainWindowModel.HideGrid();
+                _mainWindowModel.VisibleIDX = 2;
+            }));
             Module_Main.EnvironmentInfo.AutoLogin = IsAutoLogin;
             bool re = ApiHelper.UserLogin(UserID, UserPW);
             if (re)
@@ -243,7 +246,7 @@ namespace 이미지무한생성기.ViewModels
                     _mainWindowModel.VisibleIDX = 1;
                 }));
 
-                Thread _Worker = new Thread(() =>
+                Thread _Worker = Module_Main.Main_thr = new Thread(() =>
                 {
                     ApiHelper.PayCheck();
                 });

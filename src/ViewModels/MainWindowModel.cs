@@ -17,7 +17,7 @@ namespace 이미지무한생성기.ViewModels
     using System.Windows;
     using System.Windows.Forms;
     using System.Windows.Input;
-    using Hardcodet.Wpf.TaskbarNotification; 
+    using H.NotifyIcon;
 
     public class MainWindowModel : ObservableObject
     {
@@ -926,7 +926,7 @@ namespace 이미지무한생성기.ViewModels
                     string arg =string.Format("{0} {1} {2} {3}",
                                                 Helper.ApiHelper.Method,
                                                 Helper.ApiHelper.Host, 
-                                                Module_Main.ProductName,
+                                                Productname,
                                                 Helper.ApiHelper.UpdatePath);
 
                     Process.Start(System.Windows.Forms.Application.StartupPath + @"\UpdateModule.exe", arg);

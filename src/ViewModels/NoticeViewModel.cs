@@ -1,6 +1,6 @@
 /*
  * Notice board page. Init shows a loading indicator, fetches the board list on a background
- * thread, replaces NoticeList with the result and hides the indicator again. Click flips an item's
+ * thread, replaces NoticeList with the notices matching searchNoticeText and hides the indicator again. Click flips an item's
  * Select flag so its card in the grid expands or collapses. The column width strings NameW, HitsW,
  * RegW and GoW are rescaled by WindowMaximMize from the window width through CalcWidth.
  * MainWindowModel calls Init each time the notice page is selected.
@@ -8,6 +8,7 @@
 namespace 이미지무한생성기.ViewModels
 {
     using System.Collections.ObjectModel;
+    using System.Linq;
     using System.Threading;
     using System.Windows;
     using System.Windows.Input;
@@ -205,9 +206,13 @@ namespace 이미지무한생성기.ViewModels
             }
         }
     
+        /// <summary>
+        /// Loads the notices again like Init; Init keeps those whose title or contents hold
+        /// searchNoticeText, so an empty search shows them all.
+        /// </summary>
         public void SearchNotice()
         {
-            
+            Init();
         }
 
         public void Init()
@@ -222,7 +227,7 @@ namespace 이미지무한생성기.ViewModels
          { 
              RepData re = ApiHelper.GetBoardItemDataList();
              if (re != null)
-                 NoticeList = re.resultData as ObservableCollection<BoardItemData>; 
+                 NoticeList = new ObservableCollection<BoardItemData>((re.resultData as ObservableCollection<BoardItemData>).Where(n => n.b_title.Contains(searchNoticeText) || n.b_contents.Contains(searchNoticeText)));
              IsLoadVisible = "Hidden"; 
          })
 

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace 이미지무한생성기.Views
+{
+    public partial class PaymentView : UserControl
+    {
+        public PaymentView()
+        {
+            InitializeComponent();
+        }
+    }
+}
