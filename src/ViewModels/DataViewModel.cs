@@ -1438,7 +1438,7 @@ namespace 이미지무한생성기.ViewModels
 			{
 				BitmapImage bitMap = new BitmapImage();
 				bitMap.BeginInit();
-				bitMap.UriSource = new Uri(ImageFileList[ImageFileIndex].Path, UriKind.Relative);
+				bitMap.UriSource = new Uri(ImageFileList[ImageFileIndex].Path, UriKind.Absolute);
 				bitMap.CacheOption = BitmapCacheOption.OnLoad;
 				bitMap.EndInit();
 				SimpleImage = bitMap;
