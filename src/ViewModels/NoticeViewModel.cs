@@ -2,7 +2,8 @@
  * Notice board page. Init shows a loading indicator, fetches the board list on a background
  * thread, replaces NoticeList with the notices matching searchNoticeText and hides the indicator
  * again. Click flips an item's Select flag so its card in the grid expands or collapses. The
- * column width strings NameW, HitsW, RegW and GoW are rescaled by WindowMaximMize from the window width through CalcWidth.
+ * column width strings NameW, HitsW, RegW and GoW are rescaled by WindowMaximMize from the window
+ * width through CalcWidth.
  * MainWindowModel calls Init each time the notice page is selected.
  */
 namespace 이미지무한생성기.ViewModels
