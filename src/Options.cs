@@ -8,7 +8,7 @@ namespace 이미지무한생성기
     /// </summary>
     public class Options
     {
-        public string[] photoeExtensions = { ".jpg", ".jpeg", ".png", ".bmp", ".gif" };
+        public string[] photoeExtensions = { ".jpg", ".jpeg", ".png", ".bmp" };
 
         /// <summary>Open-file dialog pattern built from photoeExtensions, e.g. *.jpg;*.png.</summary>
         public string Filter => string.Join(";", photoeExtensions.Select(x => "*" + x));
