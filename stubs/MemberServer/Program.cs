@@ -23,21 +23,29 @@ Console.WriteLine("member server on http://127.0.0.1:" + port);
 while (true)
 {
     HttpListenerContext context = listener.GetContext();
-    string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-    Dictionary<string, string> form = new Dictionary<string, string>();
-    foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
+    try
     {
-        int eq = pair.IndexOf('=');
-        form[eq < 0 ? pair : pair[..eq]] = eq < 0 ? "" : WebUtility.UrlDecode(pair[(eq + 1)..]);
+        string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+        Dictionary<string, string> form = new Dictionary<string, string>();
+        foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
+        {
+            int eq = pair.IndexOf('=');
+            form[eq < 0 ? pair : pair[..eq]] = eq < 0 ? "" : WebUtility.UrlDecode(pair[(eq + 1)..]);
+        }
+        string answer;
+        lock (members)
+            answer = Answer(form.GetValueOrDefault("dbControl", ""), key => form.GetValueOrDefault(key, "").Trim());
+        Console.WriteLine(context.Request.Url.AbsolutePath + " " + form.GetValueOrDefault("dbControl") + " -> " + answer);
+        byte[] reply = Encoding.UTF8.GetBytes(answer);
+        context.Response.ContentType = "application/json; charset=utf-8";
+        context.Response.OutputStream.Write(reply, 0, reply.Length);
+        context.Response.Close();
     }
-    string answer;
-    lock (members)
-        answer = Answer(form.GetValueOrDefault("dbControl", ""), key => form.GetValueOrDefault(key, "").Trim());
-    Console.WriteLine(context.Request.Url.AbsolutePath + " " + form.GetValueOrDefault("dbControl") + " -> " + answer);
-    byte[] reply = Encoding.UTF8.GetBytes(answer);
-    context.Response.ContentType = "application/json; charset=utf-8";
-    context.Response.OutputStream.Write(reply, 0, reply.Length);
-    context.Response.Close();
+    catch (Exception ex)
+    {
+        // One request's failure (e.g. a client that left before its answer) does not stop the server.
+        Console.WriteLine("request failed: " + ex.Message);
+    }
 }
 
 string Answer(string dbControl, Func<string, string> field)
@@ -60,6 +68,8 @@ string Answer(string dbControl, Func<string, string> field)
             return field("m_email") == "" || members.Any(m => m.Email == field("m_email"))
                 ? Reply("N", "사용할 수 없는 이메일입니다.") : Reply("Y", "사용 가능한 이메일입니다.");
         case "setCustomerMemberOTPPC":
+            if (field("FROMTEL") == "")
+                return Reply("N", "휴대폰 번호를 입력해 주세요.");
             // No text message can be sent from here, so the fresh code is also told in the answer.
             string code = random.Next(100000, 1000000).ToString();
             return Reply("Y", "인증번호 " + code + " 가 발송되었습니다.", ("NUM", code));
@@ -70,6 +80,8 @@ string Answer(string dbControl, Func<string, string> field)
                 return Reply("N", "사용할 수 없는 이메일입니다.");
             if (field("m_pass") == "" || field("m_pass") != field("m_pass_confirm"))
                 return Reply("N", "비밀번호가 일치하지 않습니다.");
+            if (field("m_name") == "" || field("m_hp1") == "" || field("m_hp2") == "")
+                return Reply("N", "이름과 휴대폰 번호(숫자 10~11자리)를 입력해 주세요.");
             members.Add(new Member
             {
                 Id = field("m_id"), Password = field("m_pass"), Name = field("m_name"),
