@@ -1346,9 +1346,11 @@ namespace 이미지무한생성기.ViewModels
 		{
 			System.Windows.Forms.OpenFileDialog up = new System.Windows.Forms.OpenFileDialog();
 			up.Filter = "그림파일|" + options.Filter;
-			FileName = up.FileName;
 			if (up.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+			{
+				FileName = up.FileName;
 				Add_Image(up.FileName);
+			}
 		}
 		/// <summary>
 		/// Num is computed before Add, so the new row gets Count+1. Name is the text after the last
@@ -1548,7 +1550,7 @@ namespace 이미지무한생성기.ViewModels
 				// Next(13, 100) yields 13 to 99. The font is then created one point larger than
 				// NumFont.
 				if (NumFont == 0) NumFont = new Random(Guid.NewGuid().GetHashCode()).Next(13, 100);
-				lb.Font = new System.Drawing.Font("맑은고딕", (float)NumFont + 1, System.Drawing.FontStyle.Bold, GraphicsUnit.Point);
+				lb.Font = new System.Drawing.Font("맑은 고딕", (float)NumFont + 1, System.Drawing.FontStyle.Regular, GraphicsUnit.Point);
 
 				// Starting rectangle, which sets the width and height the text is clipped to. For
 				// PreferredWidth 200 and PreferredHeight 50, the size is 225 by 240.
@@ -1626,8 +1628,11 @@ namespace 이미지무한생성기.ViewModels
 				graph.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 				graph.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
 				graph.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
-				graph.DrawString(lb.Text, new System.Drawing.Font("맑은 고딕", NumFont + 1), new SolidBrush(Cc), stringRect);
+				using (SolidBrush brush = new SolidBrush(Cc))
+					graph.DrawString(lb.Text, lb.Font, brush, stringRect);
 				graph.Flush();
+				lb.Font.Dispose();
+				lb.Dispose();
 			}
 
 			// An image passed in by Start is returned with the text drawn on it. The preview path
@@ -1653,6 +1658,7 @@ namespace 이미지무한생성기.ViewModels
 					SimpleImage = tmp;
 				}
 				catch { }
+				tmp_Bitmap.Dispose();
 
 				return null;
 			}
@@ -1669,6 +1675,7 @@ namespace 이미지무한생성기.ViewModels
 
 			// TempImage stays as loaded from the file, so filter previews always start from the
 			// unfiltered picture.
+			TempImage?.Dispose();
 			TempImage = System.Drawing.Image.FromFile(OS_IFoldinfo.Path) as Bitmap;
 			Debug.WriteLine(OS_IFoldinfo.Path);
 			GetImage();
@@ -1800,6 +1807,7 @@ namespace 이미지무한생성기.ViewModels
 					BitmapImage tmp = new BitmapImage();
 					MemoryStream ts = new MemoryStream();
 					CTmpImg.Save(ts, System.Drawing.Imaging.ImageFormat.Bmp);
+					CTmpImg.Dispose();
 
 					tmp.BeginInit();
 					tmp.StreamSource = ts;
@@ -1859,8 +1867,10 @@ namespace 이미지무한생성기.ViewModels
 			NumColorbg = NC.ToString();
 			TextColorbg = NC.ToString();
 
-			// MColorComboboxIndex is 0 here, so the text colour type goes back to random.
+			// ColorComboboxIndex and MColorComboboxIndex are 0 here, so the number and text colour
+			// types go back to random.
 			options.ColType_RandText = MColorComboboxIndex;
+			options.ColType_RandNum = ColorComboboxIndex;
 		}
 
 		/// <summary>
@@ -1875,7 +1885,7 @@ namespace 이미지무한생성기.ViewModels
 			else
 			{
 				Bitmap tmp = BitmapImage2Bitmap(SimpleImage);
-				tmp.Save(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\이미지무한생성기.jpg");
+				tmp.Save(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\이미지무한생성기.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 				Module_Main.ShowMessageBox(null, "바탕화면에 이미지무한생성기.jpg 저장완료");
 			}
 		}
@@ -1930,7 +1940,9 @@ namespace 이미지무한생성기.ViewModels
 					Fore1 = "White";
 					Fore2 = "White";
 
-					foreach (var x in ImageFileList)
+					// The rows are copied on the window's thread, so adding or deleting rows during
+					// the run leaves this loop alone.
+					foreach (var x in Module_Main._MainWindow.Dispatcher.Invoke(() => ImageFileList.ToList()))
 					{
 						try
 						{
@@ -1998,8 +2010,11 @@ namespace 이미지무한생성기.ViewModels
 												CTmpImg.SetPixel(h, m, SC);
 											}
 										}
+										image.Dispose();
 										image = CTmpImg;
 									}
+									else
+										CTmpImg.Dispose();
 								}
 
 								// Order is filter first, then number stamp, then text stamp, each
@@ -2026,7 +2041,8 @@ namespace 이미지무한생성기.ViewModels
 
 								// The row is added before the file is written, so a failing Save
 								// leaves a listed path with no file.
-								image.Save(SavePath);
+								image.Save(SavePath, System.Drawing.Imaging.ImageFormat.Jpeg);
+								image.Dispose();
 
 								SaveCount--;
 							}

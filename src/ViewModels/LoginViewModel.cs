@@ -172,13 +172,20 @@ namespace 이미지무한생성기.ViewModels
 
                 if (IsAliveLoadWorker())
                 {
-                    Login();
+                    Module_Main.ShowMessageBox(null, "잠시만 기다려주세요.");
                 }
                 else
                 {
                     LoadWorker = new Thread(() =>
                     {
-                        Login();
+                        try
+                        {
+                            Login();
+                        }
+                        catch (Exception ex)
+                        {
+                            Module_Main.SaveExceptionMessage(ex.ToString());
+                        }
                     }) { IsBackground = true };
 
                     LoadWorker.Start();

@@ -101,12 +101,12 @@ namespace 이미지무한생성기.ViewModels
             VisibleIDX = 0;
             WinState = "Normal";
 
-            // When the call returns null, Module_Main.bankInformation keeps whatever it held
-            // before; KatalkCommand later reads its qr value.
+            // When the call returns null or another type, Module_Main.bankInformation keeps
+            // whatever it held before; KatalkCommand later reads its qr value.
             Model.RepData bankData = Helper.ApiHelper.GetBankInfo();
             if (bankData != null)
             {
-                Module_Main.bankInformation = bankData.resultData as Model.BankInformation;
+                Module_Main.bankInformation = bankData.resultData as Model.BankInformation ?? Module_Main.bankInformation;
             }
 
             // Only the title of the first item is shown. A null result, a result of another type
@@ -468,6 +468,7 @@ namespace 이미지무한생성기.ViewModels
             }
             set
             {
+                int shownIDX = _VisibleIDX;
                 _VisibleIDX = value;
                 // Login page: the logout tab is highlighted, the logged-out button set is shown,
                 // and LoginViewModel is re-initialised on every visit.
@@ -491,10 +492,10 @@ namespace 이미지무한생성기.ViewModels
                 }
                 else if (_VisibleIDX == 1)
                 {
-                    // When Module_Main.IsWorking(2) is true, the return skips the page switch and
-                    // the VisibleIDX notification, so the view stays as it was.
-                    if (Module_Main.IsWorking(2))
-                        return;
+                    // When Module_Main.IsWorking(2) is true, the index goes back to the page shown,
+                    // and the return skips the page switch and the VisibleIDX notification, so the
+                    // view stays as it was.
+                    if (Module_Main.IsWorking(2)) { _VisibleIDX = shownIDX; return; }
                     LoginState = " 로그아웃";
                     MyPageColor = "#3b3d4c";
                     LoginColor = "Trasparent";
@@ -532,8 +533,7 @@ namespace 이미지무한생성기.ViewModels
                 else if (_VisibleIDX == 3) { 
                     // Data page: this is the only branch that highlights the job tab, with
                     // gradients, a blue button, white text and the "on" icon.
-                    if (Module_Main.IsWorking(1))
-                        return;
+                    if (Module_Main.IsWorking(1)) { _VisibleIDX = shownIDX; return; }
                     MyPageColor = "Trasparent";
                     LoginColor = "Trasparent";
                     LogOutColor = "Trasparent";
@@ -595,8 +595,7 @@ namespace 이미지무한생성기.ViewModels
                 {
                     // The payment page changes only the current page and calls
                     // PaymentViewModel.Init; the tab colours keep their previous values.
-                    if (Module_Main.IsWorking(1))
-                        return;
+                    if (Module_Main.IsWorking(1)) { _VisibleIDX = shownIDX; return; }
                     CurrentPageViewModel = PageViewModels[7];
                     PaymentViewModel.Init();
                 }
@@ -604,15 +603,13 @@ namespace 이미지무한생성기.ViewModels
                 {
                     // Indexes 8 and 9 change only the window title and the page, under the same
                     // IsWorking(0) guard.
-                    if (Module_Main.IsWorking(0))
-                        return;
+                    if (Module_Main.IsWorking(0)) { _VisibleIDX = shownIDX; return; }
                     this.Title = "회원가입";
                     CurrentPageViewModel = PageViewModels[8];
                 }
                 else if (_VisibleIDX == 9)
                 {
-                    if (Module_Main.IsWorking(0))
-                        return;
+                    if (Module_Main.IsWorking(0)) { _VisibleIDX = shownIDX; return; }
                     this.Title = "회원가입";
                     CurrentPageViewModel = PageViewModels[9]; 
                 }
@@ -862,7 +859,8 @@ namespace 이미지무한생성기.ViewModels
         }
 
         /// <summary>
-        /// Opens the qr value from the bank information that the constructor loaded.
+        /// Opens the qr value from the bank information that the constructor loaded. The command
+        /// is off while no qr value is known.
         /// </summary>
         private ICommand _KatalkCommand;
 
@@ -875,7 +873,8 @@ namespace 이미지무한생성기.ViewModels
                 if (_KatalkCommand == null)
                 {
                     _KatalkCommand = new RelayCommand(
-                        p => System.Diagnostics.Process.Start(Module_Main.bankInformation.qr));
+                        p => System.Diagnostics.Process.Start(Module_Main.bankInformation.qr),
+                        p => !string.IsNullOrEmpty(Module_Main.bankInformation.qr));
                 }
 
                 return _KatalkCommand;
