@@ -41,7 +41,7 @@ namespace 이미지무한생성기.Helper
                 if (!string.IsNullOrEmpty(res))
                 {
                     var response = JObject.Parse(res);
-                    if (((object)response["result"]).ToString().Equals("Y"))
+                    if (response["result"].ToString().Equals("Y"))
                     {
                         GetPayInfo("Bank", Module_Main.EnvironmentInfo.LoginID, Module_Main.EnvironmentInfo.LoginPassword);
                         Win_ZeroPayView winPay = new Win_ZeroPayView(Price, true, Month);
@@ -50,7 +50,7 @@ namespace 이미지무한생성기.Helper
                         return true;
                     }
                     else
-                        Module_Main.ShowMessageBox("", ((object)response["message"]).ToString());
+                        Module_Main.ShowMessageBox("", response["message"].ToString());
                     return true;
                 }
             }
@@ -74,8 +74,8 @@ namespace 이미지무한생성기.Helper
                 if (!string.IsNullOrEmpty(res))
                 {
                     var response = JObject.Parse(res);
-                    string Server = ((object)response["ver_lite"]).ToString();
-                    UpdatePath = ((object)response["updateFile"]).ToString();
+                    string Server = response["ver_lite"].ToString();
+                    UpdatePath = response["updateFile"].ToString();
                     return Server == Ver.Replace("Ver.", string.Empty);
                 }
             }
@@ -133,11 +133,11 @@ namespace 이미지무한생성기.Helper
                 }
                 JObject JOBJ_RET = JObject.Parse(res);
 
-                if (((object)JOBJ_RET["result"]).ToString().Equals("Y"))
+                if (JOBJ_RET["result"].ToString().Equals("Y"))
                 {
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                     repData.resultData = true;
                     return repData;
@@ -146,7 +146,7 @@ namespace 이미지무한생성기.Helper
                 
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                 repData.IsExcept = true;
                 return repData;
@@ -182,11 +182,11 @@ namespace 이미지무한생성기.Helper
                 }
                 JObject JOBJ_RET = JObject.Parse(res);
 
-                if (((object)JOBJ_RET["result"]).ToString().Equals("Y"))
+                if (JOBJ_RET["result"].ToString().Equals("Y"))
                 {
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                     repData.resultData = true;
                     return repData;
@@ -194,7 +194,7 @@ namespace 이미지무한생성기.Helper
                 else
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                 repData.IsExcept = true;
                 return repData;
@@ -230,19 +230,19 @@ namespace 이미지무한생성기.Helper
                 }
                 JObject JOBJ_RET = JObject.Parse(res);
 
-                if (((object)JOBJ_RET["result"]).ToString().Equals("Y"))
+                if (JOBJ_RET["result"].ToString().Equals("Y"))
                 {
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                     repData.resultData = true;
-                    return ((object)JOBJ_RET["NUM"]).ToString();
+                    return JOBJ_RET["NUM"].ToString();
                 }
                 else
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                 repData.IsExcept = true;
                 return null;
@@ -279,11 +279,11 @@ namespace 이미지무한생성기.Helper
                 }
                 JObject JOBJ_RET = JObject.Parse(res);
 
-                if (((object)JOBJ_RET["result"]).ToString().Equals("Y"))
+                if (JOBJ_RET["result"].ToString().Equals("Y"))
                 {
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", "고객님의 아이디는  " + ((object)JOBJ_RET["userid"]).ToString() + " 입니다.");
+                        Module_Main.ShowMessageBox("", "고객님의 아이디는  " + JOBJ_RET["userid"].ToString() + " 입니다.");
                     });
                     repData.resultData = true;
                     return true;
@@ -291,7 +291,7 @@ namespace 이미지무한생성기.Helper
                 else
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                 repData.IsExcept = true;
                 return false;
@@ -329,11 +329,11 @@ namespace 이미지무한생성기.Helper
                 }
                 JObject JOBJ_RET = JObject.Parse(res);
 
-                if (((object)JOBJ_RET["result"]).ToString().Equals("Y"))
+                if (JOBJ_RET["result"].ToString().Equals("Y"))
                 {
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                     repData.resultData = true;
                     return true;
@@ -341,7 +341,7 @@ namespace 이미지무한생성기.Helper
                 else
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                 repData.IsExcept = true;
                 return false;
@@ -403,11 +403,11 @@ namespace 이미지무한생성기.Helper
                 }
                 JObject JOBJ_RET = JObject.Parse(res);
 
-                if (((object)JOBJ_RET["result"]).ToString().Equals("Y"))
+                if (JOBJ_RET["result"].ToString().Equals("Y"))
                 {
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                     repData.resultData = true;
                     return true;
@@ -415,7 +415,7 @@ namespace 이미지무한생성기.Helper
                 else
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                 repData.IsExcept = true;
                 return false;
@@ -455,15 +455,15 @@ namespace 이미지무한생성기.Helper
                 }
                 JObject JOBJ_RET = JObject.Parse(res);
 
-                if (((object)JOBJ_RET["result"]).ToString().Equals("Y"))
+                if (JOBJ_RET["result"].ToString().Equals("Y"))
                 {
                     if (JOBJ_RET["start_datetime"] != null)
                     {
-                        if (!string.IsNullOrEmpty(((object)JOBJ_RET["start_datetime"]).ToString().Trim()))
+                        if (!string.IsNullOrEmpty(JOBJ_RET["start_datetime"].ToString().Trim()))
                         {
                             Module_Main.IsFirst = false;
-                            Module_Main.StartDateTime = ((object)JOBJ_RET["start_datetime"]).ToString().Trim();
-                            Module_Main.EndDateTime = ((object)JOBJ_RET["expire_datetime"]).ToString().Trim();
+                            Module_Main.StartDateTime = JOBJ_RET["start_datetime"].ToString().Trim();
+                            Module_Main.EndDateTime = JOBJ_RET["expire_datetime"].ToString().Trim();
                             if (!(DateTime.Compare(DateTime.Now, DateTime.Parse(Module_Main.EndDateTime)) > 0))
                             {
                                 Module_Main.IsPay = true;
@@ -483,7 +483,7 @@ namespace 이미지무한생성기.Helper
                     repData.resultData = true;
                     return true;
                 }
-                else if (((object)JOBJ_RET["result"]).ToString().Equals("MACPAY"))
+                else if (JOBJ_RET["result"].ToString().Equals("MACPAY"))
                 {
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
@@ -502,7 +502,7 @@ namespace 이미지무한생성기.Helper
                 else
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                 repData.IsExcept = true;
                 return false;
@@ -543,14 +543,14 @@ namespace 이미지무한생성기.Helper
                     return null;
                 }
                 JObject JOBJ_RET = JObject.Parse(res);
-                if (((object)JOBJ_RET["result"]).ToString().Equals("Y"))
+                if (JOBJ_RET["result"].ToString().Equals("Y"))
                 {
                     MyInfo myInformation = new MyInfo()
                     {
-                        start_datetime = ((object)JOBJ_RET["start_datetime"]).ToString(),
-                        MEMCODE = ((object)JOBJ_RET["MEMCODE"]).ToString(),
-                        UNIQCODE = ((object)JOBJ_RET["UNIQCODE"]).ToString(),
-                        period = ((object)JOBJ_RET["period"]).ToString()
+                        start_datetime = JOBJ_RET["start_datetime"].ToString(),
+                        MEMCODE = JOBJ_RET["MEMCODE"].ToString(),
+                        UNIQCODE = JOBJ_RET["UNIQCODE"].ToString(),
+                        period = JOBJ_RET["period"].ToString()
                     };
                     Module_Main.MyInfo = myInformation;
                     Module_Main.MyInfo.expire_datetime = ExpireCheck();
@@ -568,7 +568,7 @@ namespace 이미지무한생성기.Helper
                 else
                     Module_Main._MainWindow.Dispatcher.Invoke(delegate
                     {
-                        Module_Main.ShowMessageBox("", ((object)JOBJ_RET["message"]).ToString());
+                        Module_Main.ShowMessageBox("", JOBJ_RET["message"].ToString());
                     });
                 repData.IsExcept = true;
                 return null;
@@ -625,9 +625,9 @@ namespace 이미지무한생성기.Helper
 
                 if (((string)JOBJ_RET["result"]).Equals("Y"))
                 {
-                    Module_Main.Pay_key = ((object)JOBJ_RET["data"]["key"]).ToString();
+                    Module_Main.Pay_key = JOBJ_RET["data"]["key"].ToString();
 
-                    Module_Main.Product_Price = ((object)JOBJ_RET["data"]["s_price"]).ToString();
+                    Module_Main.Product_Price = JOBJ_RET["data"]["s_price"].ToString();
                     return true;
                 }
                 else
@@ -654,19 +654,19 @@ namespace 이미지무한생성기.Helper
                 string res = WebControllor.POST(datas, ApiHelper.Method + ApiHelper.Host + ApiHelper.ControllerPath);
                 JObject parse = JObject.Parse(res);
 
-                if (((object)parse["result"]).ToString().Equals("Y"))
+                if (parse["result"].ToString().Equals("Y"))
                 {
-                    foreach (var response in (IEnumerable<JToken>)parse["data"])
+                    foreach (var response in parse["data"])
                     {
                         try
                         {
                             BoardItemData boardItemData = new BoardItemData()
                             {
-                                b_idx = ((object)response["b_idx"]).ToString(),
-                                b_title = ((object)response["b_title"]).ToString().Replace("\n", " "),
-                                b_contents = ((object)response["b_contents"]).ToString(),
-                                b_regdate = DateTime.Parse(((object)response["b_regdate"]).ToString()).ToString("yyyy-MM-dd"),
-                                b_hits = ((object)response["b_hits"]).ToString()
+                                b_idx = response["b_idx"].ToString(),
+                                b_title = response["b_title"].ToString().Replace("\n", " "),
+                                b_contents = response["b_contents"].ToString(),
+                                b_regdate = DateTime.Parse(response["b_regdate"].ToString()).ToString("yyyy-MM-dd"),
+                                b_hits = response["b_hits"].ToString()
                             };
                             (repData.resultData as ObservableCollection<BoardItemData>).Add(boardItemData);
                         }
@@ -761,7 +761,7 @@ namespace 이미지무한생성기.Helper
                 };
                 string res = WebControllor.POST(datas, Method + Host + ControllerPath);
                 JObject JOBJ_RET = JObject.Parse(res);
-                return ((object)JOBJ_RET["expire_datetime_month"]).ToString();
+                return JOBJ_RET["expire_datetime_month"].ToString();
             }
             catch (System.Threading.ThreadAbortException tae)
             {
@@ -785,16 +785,16 @@ namespace 이미지무한생성기.Helper
                 datas.Add("dbControl", "getBankInfo");
                 string res = WebControllor.POST(datas, ApiHelper.Method + ApiHelper.Host + ApiHelper.ControllerPath);
                 JObject response = JObject.Parse(res);
-                if (((object)response["result"]).ToString().Equals("Y"))
+                if (response["result"].ToString().Equals("Y"))
                 {
                     try
                     {
                         BankInformation bankinfo = new BankInformation()
                         {
-                            account_holder = ((object)response["data"]["account_holder"]).ToString(),
-                            account_number = ((object)response["data"]["account_number"]).ToString(),
-                            bank_name = ((object)response["data"]["bank_name"]).ToString(),
-                            qr = ((object)response["data"]["di_kakao_url"]).ToString()
+                            account_holder = response["data"]["account_holder"].ToString(),
+                            account_number = response["data"]["account_number"].ToString(),
+                            bank_name = response["data"]["bank_name"].ToString(),
+                            qr = response["data"]["di_kakao_url"].ToString()
                         };
                         repData.resultData = bankinfo;
                     }
