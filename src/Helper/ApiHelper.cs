@@ -99,8 +99,7 @@ namespace 이미지무한생성기.Helper
                     repData.IsExcept = true;
                     return null;
                 }
-                var response = JObject.Parse(res);
-                return response;
+                return JObject.Parse(res);
             }
             catch (System.Threading.ThreadAbortException tae)
             {
@@ -708,9 +707,6 @@ namespace 이미지무한생성기.Helper
             {
                 while (true)
                 {
-                    string Method = ApiHelper.Method;
-                    string Host = ApiHelper.Host;
-                    string ControllerPath = ApiHelper.ControllerPath;
                     Dictionary<string, string> datas = new Dictionary<string, string> {
                         { "dbControl", "memberPayCk" },
                         {"_APP_MEM_IDX", Module_Main.MyInfo.MEMCODE },
@@ -748,9 +744,6 @@ namespace 이미지무한생성기.Helper
         {
             try
             {
-                string Method = ApiHelper.Method;
-                string Host = ApiHelper.Host;
-                string ControllerPath = ApiHelper.ControllerPath;
                 Dictionary<string, string> datas = new Dictionary<string, string> {
                     { "dbControl", "getExpireDatetimeMonth" },
                     {"_APP_MEM_IDX", Module_Main.MyInfo.MEMCODE },
