@@ -177,12 +177,6 @@ namespace 이미지무한생성기.ViewModels
                 return;
             var item = param as BoardItemData;
 
-            try
-            {
-              
-
-            }
-            catch { }
             item.Select = !item.Select;
         }
 
@@ -242,10 +236,8 @@ namespace 이미지무한생성기.ViewModels
         /// </summary>
         public string CalcWidth(string W1 , string W2)
         {
-            string result = string.Empty;
             double ratio = double.Parse(W1) / 900;
-            result = (double.Parse(W2) * ratio).ToString(); 
-            return result;
+            return (double.Parse(W2) * ratio).ToString(); 
         }
 
         /// <summary>
@@ -258,15 +250,13 @@ namespace 이미지무한생성기.ViewModels
         {
             if (mainWindow.WindowState == WindowState.Maximized)
             {
-                var tmup = (mainWindow.ActualWidth - 168).ToString();
-                var tmup1 = CalcWidth(RegW , tmup);
-                RegW = HitsW = GoW = tmup1;
-                NameW = CalcWidth(NameW, tmup);
+                var usableWidth = (mainWindow.ActualWidth - 168).ToString();
+                RegW = HitsW = GoW = CalcWidth(RegW , usableWidth);
+                NameW = CalcWidth(NameW, usableWidth);
             }
             else
             {
-                var tmup1 = "150";
-                RegW = HitsW = GoW = tmup1;
+                RegW = HitsW = GoW = "150";
                 NameW = "400"; 
             }
             
