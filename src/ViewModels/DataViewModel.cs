@@ -1559,7 +1559,7 @@ namespace 이미지무한생성기.ViewModels
 				// The nine fixed spots in position-code order, each keeping a 10-pixel margin. For
 				// an 800x600 image and a 200x50 label, the centre is (300,275) and the
 				// bottom-right is (590,540).
-				var NucList = new List<Dictionary<int, int>>
+				var SpotList = new List<Dictionary<int, int>>
 				{
 					new Dictionary<int, int> { { 10, 10 } },
 					new Dictionary<int, int> { { (tmp_Bitmap.Width - lb.PreferredWidth) / 2, 10 } },
@@ -1574,9 +1574,9 @@ namespace 이미지무한생성기.ViewModels
 				// Random position: one of the nine spots, picked with equal chance.
 				if (Xy == 0)
 				{
-					var ttmp = NucList[new Random(Guid.NewGuid().GetHashCode()).Next(0, NucList.Count)];
-					stringRect.X = ttmp.ToArray()[0].Key;
-					stringRect.Y = ttmp.ToArray()[0].Value;
+					var spot = SpotList[new Random(Guid.NewGuid().GetHashCode()).Next(0, SpotList.Count)];
+					stringRect.X = spot.ToArray()[0].Key;
+					stringRect.Y = spot.ToArray()[0].Value;
 				}
 				else if (Xy == 1)
 				{
