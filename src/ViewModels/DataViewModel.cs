@@ -1447,7 +1447,7 @@ namespace 이미지무한생성기.ViewModels
 			}
 			catch (Exception ex)
 			{
-				Debug.WriteLine(ex.Message.ToString());
+				Debug.WriteLine(ex.Message);
 			}
 		}
 		/// <summary>
@@ -1550,7 +1550,7 @@ namespace 이미지무한생성기.ViewModels
 				// Next(13, 100) yields 13 to 99. The font is then created one point larger than
 				// NumFont.
 				if (NumFont == 0) NumFont = new Random(Guid.NewGuid().GetHashCode()).Next(13, 100);
-				lb.Font = new System.Drawing.Font("맑은 고딕", (float)NumFont + 1, System.Drawing.FontStyle.Regular, GraphicsUnit.Point);
+				lb.Font = new System.Drawing.Font("맑은 고딕", NumFont + 1, System.Drawing.FontStyle.Regular, GraphicsUnit.Point);
 
 				// Starting rectangle, which sets the width and height the text is clipped to. For
 				// PreferredWidth 200 and PreferredHeight 50, the size is 225 by 240.
@@ -2054,7 +2054,7 @@ namespace 이미지무한생성기.ViewModels
 						{
 							// Any exception counts the image as failed after showing its message.
 							// The loop then moves on to the next row.
-							System.Windows.Forms.MessageBox.Show(ex.Message.ToString());
+							System.Windows.Forms.MessageBox.Show(ex.Message);
 							SaveCount2 = (int.Parse(SaveCount2) - 1).ToString();
 							SaveCount3 = (int.Parse(SaveCount3) + 1).ToString();
 						}
